@@ -85,6 +85,7 @@ public class jeepStatus : MonoBehaviour
 		// PlayClipAtPoint plays on its own temporary object, so the sound continues after Destroy;
 		// Range's int max is exclusive.
 		AudioSource.PlayClipAtPoint(Hitsound[UnityEngine.Random.Range(0, Hitsound.Length)], transform.position);
+		AfterDead();
 		UnityEngine.Object.Destroy(gameObject);
 	}
 }

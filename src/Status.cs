@@ -35,7 +35,7 @@ public class Status : MonoBehaviour {
         // Without it, each further hit would award score, notify the spawner and start another
         // destroy timer.
         if (Hp <= 0) return;
-        if (((SelfDamageView)this.GetComponent(typeof(SelfDamageView)))) ((SelfDamageView)this.GetComponent(typeof(SelfDamageView))).Damage();
+        if (this.GetComponent(typeof(SelfDamageView))) ((SelfDamageView)this.GetComponent(typeof(SelfDamageView))).Damage();
         // The cast truncates toward zero. With Hp 10 and damage 9.4, the result is (int)0.6 = 0,
         // so the unit dies.
         Hp = (int)(Hp - damage);
@@ -51,7 +51,7 @@ public class Status : MonoBehaviour {
     }
     public virtual void ApplyDamage(float damage, Vector3 velosity) {
         if (Hp <= 0) return;
-        if (((SelfDamageView)this.GetComponent(typeof(SelfDamageView)))) ((SelfDamageView)this.GetComponent(typeof(SelfDamageView))).Damage();
+        if (this.GetComponent(typeof(SelfDamageView))) ((SelfDamageView)this.GetComponent(typeof(SelfDamageView))).Damage();
         Hp = (int)(Hp - damage);
         velositydamage = velosity;
         if (Hp <= 0) {

@@ -70,7 +70,7 @@ public class jeepStatus : MonoBehaviour
 		}
 		Debug.Log("Damage");
 		// Truncates toward zero: Hp 100, damage 2.7 gives 97.
-		Hp = (int)((float)Hp - damage);
+		Hp = (int)(Hp - damage);
 		velositydamage = velosity;
 		if (Hp <= 0)
 		{
